@@ -675,6 +675,8 @@ public class ModeUIcontroller : MonoBehaviour
     {
         curmainuistate = MAINUISTATE.UIEXIT;
         premainuistate = MAINUISTATE.MAINUI;
+        ExitUI.localPosition = appearPos;
+        NGUITools.SetActive(ExitUI.gameObject, true);
         if ((Platform.isFullScreenSmallReady()) && (!Platform.getAdFree()))
         {
             Platform.showFullScreenSmallExit();
@@ -1301,8 +1303,7 @@ public class ModeUIcontroller : MonoBehaviour
     }
 
     /// <summary>
-    /// The first seven tasks unlock at their matching locklevel entries. Task 7 unlocks at the same
-    /// level as task 6, not at locklevel[7]. Unlocking never relocks a task.
+    /// Each task unlocks at its matching locklevel entry. Unlocking never relocks a task.
     /// </summary>
     public void UnlockTask()
     {
@@ -1314,7 +1315,7 @@ public class ModeUIcontroller : MonoBehaviour
                 gamemodeinf[i].isLock = 0;
             }
         }
-        if (levelnum >= locklevel[6])
+        if (levelnum >= locklevel[7])
         {
             gamemodeinf[7].isLock = 0;
         }
@@ -1448,7 +1449,7 @@ public class ModeUIcontroller : MonoBehaviour
         {
             // The stored tick is derived from the current countdown so the next ReadData can
             // reconstruct elapsed time. The result is clamped at zero.
-            long changeTick = System.Environment.TickCount - (energyRecoverTime - energyonetime) * 1000;
+            long changeTick = System.Environment.TickCount - (energyonetime - energyRecoverTime) * 1000;
             if (changeTick < 0)
             {
                 changeTick = 0;
@@ -2451,6 +2452,7 @@ public class ModeUIcontroller : MonoBehaviour
         currentGM = tempgm;
         GameTime = mmmtime;
         MonoInstance<AudioController>.instance.stop(AudioType.UI_MENU);
+        AllEnergy -= currentneedenergy;
         SaveData();
         //第一次进入游戏会让用户选择是按钮操.作还是滑盘操作
         if (ModeFirsttime == 1)
@@ -2495,6 +2497,7 @@ public class ModeUIcontroller : MonoBehaviour
     {
         RiseSdk.Instance.ShowAd("custom");
         MonoInstance<AudioController>.instance.stop(AudioType.UI_MENU);
+        AllEnergy -= currentneedenergy;
         SaveData();
         if (ModeFirsttime == 1)
         {

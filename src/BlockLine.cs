@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// A row of the block map.
+/// </summary>
+[System.Serializable]
+public class BlockLine
+{
+	public BlockCell[] blockLine;
+}

@@ -1,0 +1,5 @@
+public enum FreeAdType
+{
+    Coins,
+    Diamond
+}

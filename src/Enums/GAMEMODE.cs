@@ -1,0 +1,9 @@
+public enum GAMEMODE
+{
+    TAKEOUT,
+    EXPRESS,
+    UBER,
+    TAXI,
+    FREE,
+    GUIDE
+}

@@ -1,0 +1,24 @@
+public enum MAINUISTATE
+{
+    MAINUI,
+    UIEXIT,
+    FREEUI,
+    TASKUI,
+    GAREGEUI,
+    ACHIEVEMENTUI,
+    ONSALE,
+    PAINTUI,
+    UPGRADEUI_speed,
+    UPGRADEUI_acc,
+    UPGRADEUI_steer,
+    DAILYBONUS,
+    OPTIONSUI,
+    CREDITS,
+    SHOWCARUI,
+    SHOWCARUI_COLOR,
+    POPCHOICE,
+    POPPOINT,
+    MONEYUI,
+    DIAMONDUI,
+    ENERGYUI
+}

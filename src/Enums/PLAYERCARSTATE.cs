@@ -1,0 +1,5 @@
+public enum PLAYERCARSTATE
+{
+    FREE,
+    TAKEOUT
+}

@@ -1,0 +1,9 @@
+public enum UISTATE
+{
+    NONE,
+    BUYCAR,
+    DELTASK,
+    BUYTASK,
+    BUYCOLOR,
+    UNLOCKTASK
+}
