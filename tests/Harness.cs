@@ -33,6 +33,7 @@ public abstract class Harness : IDisposable
 		Platform.Notifications.Clear();
 		Platform.BillingRequests.Clear();
 		Platform.DayOffset = 0;
+		Platform.hideFullScreenSmall();
 	}
 
 	/// <summary>Starts the example's run: scene 0, then the menu.</summary>
