@@ -123,6 +123,10 @@ public static class Commands
 			Host.Out.WriteLine("guide state " + PlayerCarState.instance.CurrentState + ", to pickup " + g.getdisPlayerToStart().ToString("0.0", CultureInfo.InvariantCulture)
 				+ ", to destination " + g.getdisPlayerToEnd().ToString("0.0", CultureInfo.InvariantCulture) + ", crashes " + g.CrashPersonNum
 				+ ", time stopped " + g.timestop + ", path points " + MinimapController.instance.path.Count);
+			Vector3 car = PlayerCarController.instance.m_transform.position;
+			Host.Out.WriteLine("car at " + car.x.ToString("0.0", CultureInfo.InvariantCulture) + " " + car.z.ToString("0.0", CultureInfo.InvariantCulture)
+				+ ", in-car view " + PlayerCarController.instance.isincar + ", device " + GlobalInf.CurrentQuality + " (LOD " + Shader.globalMaximumLOD
+				+ ", anti-aliasing " + QualitySettings.antiAliasing + ")");
 		}
 	}
 
