@@ -56,7 +56,7 @@ public class MenuJobTests : Harness
 	[Fact]
 	public void QuestBoardGivesUpRefreshesUnlocksAndStarts()
 	{
-		// The board opens first when the last game was started from it.
+		// showUI 1 makes the menu open on the quest board.
 		ModeUIcontroller.showUI = 1;
 		Start(And(("DiamondNum", 12)));
 		Do("click delete1");
