@@ -4,7 +4,7 @@ using UnityEngine;
 /// Player level goals. goals[i] is the level to reach; a reached goal stays claimable until
 /// "achievement{i}" is saved as 1.
 /// </summary>
-public class AchievementController : MonoBehaviour
+public class AchievementController : MonoInstance<AchievementController>
 {
     public int[] goals;
     public UILabel[] goallabels;
@@ -13,24 +13,6 @@ public class AchievementController : MonoBehaviour
     /// True when a goal is reached and not claimed yet.
     /// </summary>
     public bool ishavenotclaim = false;
-
-    public static AchievementController instance = null;
-
-    void Awake()
-    {
-        if (instance == null)
-        {
-            instance = this;
-        }
-    }
-
-    void OnDestroy()
-    {
-        if (instance == this)
-        {
-            instance = null;
-        }
-    }
 
     /// <summary>
     /// Shows each goal's progress against the player's level, for example "Reach Lv.5  3/5", and

@@ -6,7 +6,7 @@ using UnityEngine;
 /// saved yet leaves its field at the starting value. Arrays of structs are saved field by field
 /// under indexed keys.
 /// </summary>
-public class PlayerPrefsController : MonoBehaviour
+public class PlayerPrefsController : MonoInstance<PlayerPrefsController>
 {
     // Wallet, progress and settings (Read / Save).
     public int energy;
@@ -50,24 +50,6 @@ public class PlayerPrefsController : MonoBehaviour
     public int expresstasknum;
     public int expressnum;
     public int taskubernum;
-
-    public static PlayerPrefsController instance = null;
-
-    void Awake()
-    {
-        if (instance == null)
-        {
-            instance = this;
-        }
-    }
-
-    void OnDestroy()
-    {
-        if (instance == this)
-        {
-            instance = null;
-        }
-    }
 
     #region 钱包 进度 设置
     public void Read()

@@ -3,26 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Finishes the menu's start-up once ModeUIcontroller has read the saved data.
 /// </summary>
-public class UIinitController : MonoBehaviour
+public class UIinitController : MonoInstance<UIinitController>
 {
-    public static UIinitController instance = null;
-
-    void Awake()
-    {
-        if (instance == null)
-        {
-            instance = this;
-        }
-    }
-
-    void OnDestroy()
-    {
-        if (instance == this)
-        {
-            instance = null;
-        }
-    }
-
     /// <summary>
     /// Binds the buttons of both controllers (once), takes the loading screen away, shows the
     /// first screen (ModeUIcontroller.showUI: the main menu, or the screen the last game was

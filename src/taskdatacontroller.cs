@@ -4,29 +4,11 @@ using System.Collections.Generic;
 /// <summary>
 /// The 15 quest tasks (3 modes x 5 levels, index = mode * 5 + level) and the draw of a new one.
 /// </summary>
-public class taskdatacontroller : MonoBehaviour
+public class taskdatacontroller : MonoInstance<taskdatacontroller>
 {
     public tasktextinfo[] tasktextdata;
 
-    public static taskdatacontroller instance = null;
-
     static System.Random random = new System.Random();
-
-    void Awake()
-    {
-        if (instance == null)
-        {
-            instance = this;
-        }
-    }
-
-    void OnDestroy()
-    {
-        if (instance == this)
-        {
-            instance = null;
-        }
-    }
 
     /// <summary>
     /// A random task index among the tasks whose unlocklevel the player's level reaches. Index 0
