@@ -164,8 +164,8 @@ public class GuideModeController : GameModeController
 		return Vector3.Distance(PlayerCarController.instance.m_transform.position,DestinationObj.transform.parent.position);
 	}
 	public void guidereset(){
-		// Hides both markers, clears both triggers and returns to FREE, so the pickup can start
-		// again.
+		// Hides the destination, clears both triggers and returns to FREE, then shows the pickup,
+		// its minimap marker and its path again, so the pickup can start again.
 		PlayerCarController.instance.resetPos();
 		minimap.ClearThePath();
 		takeoutman.transform.parent.gameObject.SetActiveRecursively(false);
@@ -173,6 +173,7 @@ public class GuideModeController : GameModeController
 		takeoutman.isEnter=false;
 		DestinationObj.isEnter=false;
 		PlayerCarState.instance.CurrentState=PLAYERCARSTATE.FREE;
+		SetTakeoutStart();
 	}
 	public void DrawThePath(Vector3 endpos,RoadPointNew roadpp){
 		// Worst devices get no path line on the minimap.

@@ -9,12 +9,14 @@ public class FaultTests : Harness
 	[Fact]
 	public void LosingFocusAndComingBackAtOnceGrantsNoEnergy()
 	{
-		Start(("energy", 10), ("energyDateTime", (Environment.TickCount - 700 * 1000).ToString()));
+		// Two seconds past two periods: the tick SaveData keeps (now - 2 s) stays above its zero
+		// clamp even just after the machine starts.
+		Start(("energy", 10), ("energyDateTime", (Environment.TickCount - 602 * 1000).ToString()));
 		Assert.Equal(12, Menu.AllEnergy);
 		Do("focus off", "focus on", "focus off", "focus on");
 		Assert.Equal(12, Menu.AllEnergy);
 		Assert.Equal(12, PlayerPrefs.GetInt("energy"));
-		Assert.InRange(Menu.energyRecoverTime, 198, 200);
+		Assert.InRange(Menu.energyRecoverTime, 296, 298);
 	}
 
 	[Fact]

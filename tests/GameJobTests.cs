@@ -54,12 +54,27 @@ public class GameJobTests : Harness
 		Do("click guideresetbtn");
 		Assert.Contains("guide state FREE, to pickup 60.0, to destination 144.2", Screen());
 		Assert.False(Obj("Destination").activeSelf);
-		Assert.Empty(map.path);
+		Assert.Equal("(0.0, 0.0, 60.0)", map.path.Last().ToString());
 
 		Do("click backBtn", "wait 1");
 		Assert.Equal(1, Loading.loadlevel);
 		Assert.Equal(1, Host.CurrentScene);
 		Assert.NotNull(Menu);
+	}
+
+	[Fact]
+	public void GuideResetWithThePassengerOnBoardLetsTheRideStartAgainAndEnd()
+	{
+		Guide();
+		Do("move 0 60", "wait 2");
+		Assert.Contains("guide state TAKEOUT", Screen());
+		Do("click guideresetbtn", "wait 1");
+		Assert.Contains("guide state FREE", Screen());
+		Assert.True(GuideModeController.instance.MinimapTakeoutStartObj.gameObject.activeSelf);
+		Do("move 0 60", "wait 2");
+		Assert.Contains("guide state TAKEOUT", Screen());
+		Do("move 80 120", "wait 2");
+		Assert.Contains("gameoverPanel/resultLabel: Tutorial complete!", Screen());
 	}
 
 	[Fact]
