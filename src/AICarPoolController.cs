@@ -3,23 +3,10 @@ using UnityEngine;
 /// <summary>
 /// The pool of traffic cars.
 /// </summary>
-public class AICarPoolController : MonoBehaviour
+public class AICarPoolController : MonoInstance<AICarPoolController>
 {
-	public static AICarPoolController instance;
 	/// <summary>
 	/// How many traffic cars the pool keeps on the road; the guide sets it to 0.
 	/// </summary>
 	public int CurPhonetypeAIcarNum = 10;
-
-	void Awake()
-	{
-		instance = this;
-	}
-
-	void OnDestroy()
-	{
-		if (instance == this) {
-			instance = null;
-		}
-	}
 }

@@ -3,9 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The first ride's tutorial texts and the hints the guide shows when the player takes long.
 /// </summary>
-public class FirstUIcontroller : MonoBehaviour
+public class FirstUIcontroller : MonoInstance<FirstUIcontroller>
 {
-	public static FirstUIcontroller instance;
 	/// <summary>
 	/// The tutorial texts in order; the first shows at the start.
 	/// </summary>
@@ -19,11 +18,6 @@ public class FirstUIcontroller : MonoBehaviour
 	/// </summary>
 	public float hintshowtime = 3f;
 	private float hinttime;
-
-	void Awake()
-	{
-		instance = this;
-	}
 
 	void Start()
 	{
@@ -79,13 +73,6 @@ public class FirstUIcontroller : MonoBehaviour
 			if (hinttime <= 0 && hintpanel != null) {
 				hintpanel.SetActiveRecursively(false);
 			}
-		}
-	}
-
-	void OnDestroy()
-	{
-		if (instance == this) {
-			instance = null;
 		}
 	}
 }

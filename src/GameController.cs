@@ -5,7 +5,7 @@ using UnityEngine;
 /// static Init methods before it loads the scene; Start picks the scene's controller for that mode
 /// and starts it, and Update drives it every frame.
 /// </summary>
-public class GameController : MonoBehaviour
+public class GameController : MonoInstance<GameController>
 {
 	// Kept in static fields because the menu sets them and then loads another scene.
 	public static GAMEMODE gamemode = GAMEMODE.GUIDE;
@@ -23,7 +23,6 @@ public class GameController : MonoBehaviour
 	// False until CarInfoInit runs, so a scene started without the menu keeps the car's own colour.
 	public static bool hascarinfo;
 
-	public static GameController instance;
 	/// <summary>
 	/// One entry per GAMEMODE, indexed by (int)GAMEMODE; GUIDE's is the GuideModeController.
 	/// </summary>
@@ -59,9 +58,9 @@ public class GameController : MonoBehaviour
 		hascarinfo = true;
 	}
 
-	void Awake()
+	protected override void Awake()
 	{
-		instance = this;
+		base.Awake();
 		// Picked here so that other objects can reach curMode from their Start or physics.
 		int index = (int)gamemode;
 		if (modecontrollers != null && index < modecontrollers.Length) {
@@ -94,13 +93,6 @@ public class GameController : MonoBehaviour
 	{
 		if (curMode != null) {
 			curMode.MyUpdate();
-		}
-	}
-
-	void OnDestroy()
-	{
-		if (instance == this) {
-			instance = null;
 		}
 	}
 }

@@ -3,9 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The game scene's UI: the empty / occupied car sign, the black fade and the end screen.
 /// </summary>
-public class GameUIControllerNew : MonoBehaviour
+public class GameUIControllerNew : MonoInstance<GameUIControllerNew>
 {
-	public static GameUIControllerNew instance;
 	public GameObject emptycarSign;
 	public GameObject fullcarSign;
 	/// <summary>
@@ -20,11 +19,6 @@ public class GameUIControllerNew : MonoBehaviour
 	/// </summary>
 	public string[] resulttexts = { "Task failed!", "Task complete! +{0}", "Tutorial complete!" };
 	public int gameovertype = -1;
-
-	void Awake()
-	{
-		instance = this;
-	}
 
 	void Start()
 	{
@@ -95,12 +89,5 @@ public class GameUIControllerNew : MonoBehaviour
 	public void OnClickBackBtn(GameObject btn)
 	{
 		GameController.instance.curMode.Exit();
-	}
-
-	void OnDestroy()
-	{
-		if (instance == this) {
-			instance = null;
-		}
 	}
 }

@@ -4,9 +4,8 @@ using UnityEngine;
 /// <summary>
 /// The minimap: its destination marker and the path line to it.
 /// </summary>
-public class MinimapController : MonoBehaviour
+public class MinimapController : MonoInstance<MinimapController>
 {
-	public static MinimapController instance;
 	/// <summary>
 	/// The line is drawn while this is set.
 	/// </summary>
@@ -32,11 +31,6 @@ public class MinimapController : MonoBehaviour
 	/// The flag setMinimapDes was given with the target.
 	/// </summary>
 	public bool desFlag;
-
-	void Awake()
-	{
-		instance = this;
-	}
 
 	public void ClearThePath()
 	{
@@ -130,13 +124,6 @@ public class MinimapController : MonoBehaviour
 			if (pathlabel != null) {
 				pathlabel.text = "path " + path.Count + " points";
 			}
-		}
-	}
-
-	void OnDestroy()
-	{
-		if (instance == this) {
-			instance = null;
 		}
 	}
 }

@@ -4,9 +4,8 @@ using UnityEngine;
 /// The player's car as the game scene sees it: its speed, brake, camera mounts and start place.
 /// The driving itself moves the transform and sets currentSpeed.
 /// </summary>
-public class PlayerCarController : MonoBehaviour
+public class PlayerCarController : MonoInstance<PlayerCarController>
 {
-	public static PlayerCarController instance;
 	[HideInInspector]
 	public Transform m_transform;
 	/// <summary>
@@ -30,9 +29,9 @@ public class PlayerCarController : MonoBehaviour
 	private Vector3 startpos;
 	private Quaternion startrot;
 
-	void Awake()
+	protected override void Awake()
 	{
-		instance = this;
+		base.Awake();
 		m_transform = transform;
 		startpos = m_transform.position;
 		startrot = m_transform.rotation;
@@ -81,13 +80,6 @@ public class PlayerCarController : MonoBehaviour
 		if (rigidbody != null) {
 			rigidbody.velocity = Vector3.zero;
 			rigidbody.angularVelocity = Vector3.zero;
-		}
-	}
-
-	void OnDestroy()
-	{
-		if (instance == this) {
-			instance = null;
 		}
 	}
 }

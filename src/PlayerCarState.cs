@@ -3,21 +3,13 @@ using UnityEngine;
 /// <summary>
 /// Whether the player's car is free or carrying a passenger.
 /// </summary>
-public class PlayerCarState : MonoBehaviour
+public class PlayerCarState : MonoInstance<PlayerCarState>
 {
-	public static PlayerCarState instance;
 	public PLAYERCARSTATE CurrentState = PLAYERCARSTATE.FREE;
 
-	void Awake()
+	protected override void Awake()
 	{
-		instance = this;
+		base.Awake();
 		CurrentState = PLAYERCARSTATE.FREE;
-	}
-
-	void OnDestroy()
-	{
-		if (instance == this) {
-			instance = null;
-		}
 	}
 }

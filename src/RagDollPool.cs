@@ -4,18 +4,17 @@ using UnityEngine;
 /// <summary>
 /// The guests' ragdolls, one per guest model, kept hidden under the pool until a guest dies.
 /// </summary>
-public class RagDollPool : MonoBehaviour
+public class RagDollPool : MonoInstance<RagDollPool>
 {
-	public static RagDollPool instance;
 	/// <summary>
 	/// The ragdoll of each guest model, indexed by GuestAnimation.ragdollnum.
 	/// </summary>
 	public GameObject[] guestRagdolls;
 	private List<GameObject> handedout = new List<GameObject>();
 
-	void Awake()
+	protected override void Awake()
 	{
-		instance = this;
+		base.Awake();
 		if (guestRagdolls != null) {
 			for (int i = 0; i < guestRagdolls.Length; i++) {
 				if (guestRagdolls[i] != null) {
@@ -53,12 +52,5 @@ public class RagDollPool : MonoBehaviour
 		handedout.Remove(obj);
 		obj.transform.parent = transform;
 		obj.SetActiveRecursively(false);
-	}
-
-	void OnDestroy()
-	{
-		if (instance == this) {
-			instance = null;
-		}
 	}
 }
