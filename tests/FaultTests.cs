@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -11,7 +10,7 @@ public class FaultTests : Harness
 	{
 		// Two seconds past two periods: the tick SaveData keeps (now - 2 s) stays above its zero
 		// clamp even just after the machine starts.
-		Start(("energy", 10), ("energyDateTime", (Environment.TickCount - 602 * 1000).ToString()));
+		Start(("energy", 10), ("energyDateTime", Ago(602)));
 		Assert.Equal(12, Menu.AllEnergy);
 		Do("focus off", "focus on", "focus off", "focus on");
 		Assert.Equal(12, Menu.AllEnergy);

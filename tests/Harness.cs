@@ -78,6 +78,9 @@ public abstract class Harness : IDisposable
 		return output.ToString().Substring(from);
 	}
 
+	/// <summary>The tick (Environment.TickCount, as the energy and quest clocks keep it) of seconds ago.</summary>
+	protected static string Ago(int seconds) => (Environment.TickCount - seconds * 1000).ToString();
+
 	protected static ModeUIcontroller Menu => ModeUIcontroller.instance;
 
 	protected static T Find<T>(string name) where T : Component

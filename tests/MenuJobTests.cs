@@ -7,8 +7,6 @@ public class MenuJobTests : Harness
 {
 	static (string, object)[] And(params (string, object)[] saved) => Played.Concat(saved).ToArray();
 
-	static string Ago(int seconds) => (System.Environment.TickCount - seconds * 1000).ToString();
-
 	static bool Shown(Component c) => c.gameObject.activeSelf;
 
 	/// <summary>A new run of the app on the PlayerPrefs the test has left: the statics start over.</summary>
@@ -22,7 +20,7 @@ public class MenuJobTests : Harness
 	[Fact]
 	public void StartUpShowsTheSavedWalletAndLevel()
 	{
-		Start(("energy", 12), ("energyDateTime", (System.Environment.TickCount - 1000).ToString()), ("MoneyAmount", 1234), ("DiamondNum", 7), ("experience", 150));
+		Start(("energy", 12), ("energyDateTime", Ago(1)), ("MoneyAmount", 1234), ("DiamondNum", 7), ("experience", 150));
 		string screen = Screen();
 		Assert.Contains("EnergyLabel: 12/20", screen);
 		Assert.Contains("MoneyLabel: 1,234", screen);

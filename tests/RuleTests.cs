@@ -6,8 +6,6 @@ using Xunit;
 /// <summary>The rules the jobs rest on, related cases grouped.</summary>
 public class RuleTests : Harness
 {
-	static string Ago(int seconds) => (Environment.TickCount - seconds * 1000).ToString();
-
 	static string HoursAgo(int hours) => (DateTime.Now.Ticks - TimeSpan.FromHours(hours).Ticks).ToString();
 
 	static int ExpFor(int level) => Menu.LevelExp.Take(level - 1).Sum();
