@@ -42,6 +42,17 @@ public static class Scenes
 		return audio;
 	}
 
+	/// <summary>The black screen both scenes fade through: clear to black in half a second.</summary>
+	static TweenAlpha BlackScreen(Transform parent)
+	{
+		TweenAlpha black = Build.Add<TweenAlpha>("BlackScreen", parent);
+		black.from = 0;
+		black.to = 1;
+		black.duration = 0.5f;
+		black.value = 0;
+		return black;
+	}
+
 	static string[] Numbered(string format, int from, int count)
 	{
 		return Enumerable.Range(from, count).Select(i => string.Format(format, i)).ToArray();
@@ -176,11 +187,7 @@ public static class Scenes
 		home["uilocklabel"] = m.uilockflag.transform;
 		m.Cam = camera.transform;
 		m.Cars = Numbered("cars/car{0}", 0, 8).Select(path => Resources.Load(path) as GameObject).ToArray();
-		m.BlackScreen = Build.Add<TweenAlpha>("BlackScreen", root);
-		m.BlackScreen.from = 0;
-		m.BlackScreen.to = 1;
-		m.BlackScreen.duration = 0.5f;
-		m.BlackScreen.value = 0;
+		m.BlackScreen = BlackScreen(root);
 		Dictionary<string, string[]> names = new Dictionary<string, string[]>
 		{
 			{ "moneyItems", Numbered("buysprite{0}", 0, 6) },
@@ -269,11 +276,7 @@ public static class Scenes
 
 		// The game UI: empty-car sign, black fade, end screen, tutorial texts and hints, the minimap and its markers.
 		GameUIControllerNew ui = Build.Script<GameUIControllerNew>("GameUIControllerNew");
-		ui.blackTween = Build.Add<TweenAlpha>("BlackScreen", ui.transform);
-		ui.blackTween.from = 0;
-		ui.blackTween.to = 1;
-		ui.blackTween.duration = 0.5f;
-		ui.blackTween.value = 0;
+		ui.blackTween = BlackScreen(ui.transform);
 		ui.gameoverPanel = Build.Obj("gameoverPanel", ui.transform);
 		ui.resultLabel = Build.Add<UILabel>("resultLabel", ui.gameoverPanel.transform);
 		ui.backBtn = Build.Add<UIEventListener>("backBtn", ui.gameoverPanel.transform).gameObject;
