@@ -36,6 +36,6 @@ public class CameraChange : MonoBehaviour {
 	void OnDestroy()
 	{
 		// Destroy the singleton
-		if(instance != null) instance = null;
+		if(instance == this) instance = null;
 	}
 }

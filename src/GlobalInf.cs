@@ -93,7 +93,7 @@ public class GlobalInf : MonoBehaviour
 		if(CurrentQuality==Quality.Worst){
 			if(issetbegin){
 				PlayerPrefs.SetInt("musicstate",0);
-				PlayerPrefs.SetInt("sfxstate",1);
+				PlayerPrefs.SetInt("sfxstate",0);
 				ismusic = false;
 				issfx = false;
 				issetbegin=false;

@@ -36,6 +36,7 @@ public class GuestAnimation : MonoBehaviour {
 		isoffcar = false;
 		if(ragDollObj!=null){
 			RagDollPool.instance.RecycleGuestRadoll(ragDollObj);
+			ragDollObj = null;
 		}
 		gameObject.SetActiveRecursively(false);
 	}
@@ -79,8 +80,8 @@ public class GuestAnimation : MonoBehaviour {
 		Invoke("destroytheguest",3);
 	}
 	void OnCollisionEnter(Collision other) {
-		// Only hits at a speed of 5 or more, in either direction, kill the guest.
-		if(other.gameObject.layer == LayerMask.NameToLayer("PlayerCar") && Mathf.Abs(PlayerCarController.instance.currentSpeed) >= 5f)
+		// Only hits at a speed of 5 or more, in either direction, kill a living guest.
+		if(!isDie && other.gameObject.layer == LayerMask.NameToLayer("PlayerCar") && Mathf.Abs(PlayerCarController.instance.currentSpeed) >= 5f)
 		{
 			isDie = true;
 			OnDie();

@@ -164,8 +164,11 @@ public class GuideModeController : GameModeController
 		return Vector3.Distance(PlayerCarController.instance.m_transform.position,DestinationObj.transform.parent.position);
 	}
 	public void guidereset(){
-		// Hides the destination, clears both triggers and returns to FREE, then shows the pickup,
-		// its minimap marker and its path again, so the pickup can start again.
+		// Drops the pickup's or the destination's queued steps and the brake the pickup set, hides
+		// the destination, clears both triggers and returns to FREE, then shows the pickup, its
+		// minimap marker and its path again, so the pickup can start again.
+		CancelInvoke();
+		GameController.instance.currentCar.isbrake=false;
 		PlayerCarController.instance.resetPos();
 		minimap.ClearThePath();
 		takeoutman.transform.parent.gameObject.SetActiveRecursively(false);
@@ -188,6 +191,8 @@ public class GuideModeController : GameModeController
 	}
 	
 	void OnDestroy(){
-		instance = null;
+		if(instance == this){
+			instance = null;
+		}
 	}
 }

@@ -452,7 +452,7 @@ public class ModeUIcontroller : MonoBehaviour
 
     void OnDestroy()
     {
-        if (instance != null)
+        if (instance == this)
         {
             instance = null;
         }
@@ -1365,6 +1365,9 @@ public class ModeUIcontroller : MonoBehaviour
                     randomOneGame(daojishiList[i]);
                 }
                 taskstarttime = taskrefreshtime - restime;
+                // The new head's countdown began restime seconds ago, so the next read does not
+                // count the refreshed intervals again.
+                StartCompleteTime = (nowtime - restime * 1000).ToString();
             }
 
         }
@@ -1847,8 +1850,8 @@ public class ModeUIcontroller : MonoBehaviour
 
     /// <summary>
     /// A locked slot can be unlocked only if it is the offered one. A completed slot can be
-    /// refreshed for diamonds. An open slot starts the task if energy is enough, otherwise the
-    /// energy shop opens.
+    /// refreshed for diamonds only if it heads the refresh queue. An open slot starts the task if
+    /// energy is enough, otherwise the energy shop opens.
     /// </summary>
     public void Onclickdaytask(int index)
     {
@@ -1865,11 +1868,14 @@ public class ModeUIcontroller : MonoBehaviour
         }
         else if (gamemodeinf[index].isComplete == 1)
         {
-            refreshTask = index;
-            uistate = UISTATE.BUYTASK;
-            curmainuistate = MAINUISTATE.POPCHOICE;
-            premainuistate = MAINUISTATE.TASKUI;
-            popupUIController.instance.popchoicewinAppear(refreshspend, uistate, 2);
+            if (daojishiList[0] == index)
+            {
+                refreshTask = index;
+                uistate = UISTATE.BUYTASK;
+                curmainuistate = MAINUISTATE.POPCHOICE;
+                premainuistate = MAINUISTATE.TASKUI;
+                popupUIController.instance.popchoicewinAppear(refreshspend, uistate, 2);
+            }
         }
         else
         {

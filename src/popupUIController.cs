@@ -1001,7 +1001,7 @@ public class popupUIController : MonoBehaviour
 
     void OnDestroy()
     {
-        if (instance != null)
+        if (instance == this)
         {
             instance = null;
         }

@@ -82,6 +82,8 @@ public class GameJobTests : Harness
 	{
 		Guide();
 		GuestAnimation guest = Find<GuestAnimation>("Guest");
+		GuestAnimation other = (GuestAnimation)Object.Instantiate(guest);
+		other.transform.position = new Vector3(30, 0, 30);
 		Do("move 0 38", "wait 0.1");
 		Assert.DoesNotContain("[audio] play AI_TAXI_", output.ToString());
 		Do("move 0 44", "wait 0.1");
@@ -110,6 +112,16 @@ public class GameJobTests : Harness
 		Do("wait 0.5");
 		Assert.False(guest.gameObject.activeSelf);
 		Assert.False(guest.isoffcar);
+
+		// The ragdoll back in the pool goes to the next guest of that model to die; the first
+		// guest, reused and hit again, leaves it there.
+		Do("speed 5", "move 29 30", "wait 0.1");
+		Assert.Same(other.transform, ragdoll.transform.parent);
+		Do("speed 0", "move 0 30");
+		guest.offcarset();
+		Do("move 0 20", "speed 5", "move 1.5 30", "wait 0.1");
+		Assert.True(guest.isDie);
+		Assert.Same(other.transform, ragdoll.transform.parent);
 	}
 
 	[Fact]
@@ -179,7 +191,7 @@ public class GameJobTests : Harness
 		typeof(GlobalInf).GetField("issetbegin", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
 		GlobalInf.SetBegin();
 		Assert.Equal(0, PlayerPrefs.GetInt("musicstate", -1));
-		Assert.Equal(1, PlayerPrefs.GetInt("sfxstate", -1));
+		Assert.Equal(0, PlayerPrefs.GetInt("sfxstate", -1));
 		Assert.False(GlobalInf.ismusic);
 		Do("move 0 44", "wait 0.1");
 		Assert.DoesNotContain("[audio] play AI_TAXI_", output.ToString());

@@ -232,6 +232,11 @@ public class MenuJobTests : Harness
 		Do("click BuymoneyBtn", "click pointoutyesbtn");
 		Assert.Equal(100 + 300, PlayerPrefs.GetInt("MoneyAmount"));
 		Assert.Contains("MoneyLabel: 400", Screen());
+
+		// A second copy going away, as a reloaded scene's would, leaves the first one shared.
+		Object.Destroy(popupUIController.instance.gameObject.AddComponent<popupUIController>());
+		Do("click BuydiamondBtn");
+		Assert.True(Shown(popupUIController.instance.popbuydiamondwin));
 	}
 
 	[Fact]

@@ -105,6 +105,10 @@ public class RuleTests : Harness
 		Assert.Equal(4, PlayerPrefs.GetInt("daojishiNUM"));
 		Assert.Equal(-1, PlayerPrefs.GetInt("FinishTaskNum"));
 		Assert.Equal(0, PlayerPrefs.GetInt("taskisComplete1"));
+		// Coming back again soon after counts only the time since the last read.
+		Do("focus off", "focus on");
+		Assert.Equal(new[] { 2, 0 }, Menu.daojishiList);
+		Assert.InRange(Menu.taskstarttime, 198, 200);
 
 		Restart(queued.Append(("StartCompleteTime", Ago(900))).ToArray());
 		Assert.All(new[] { 1, 2, 3 }, i => Assert.Equal(0, Menu.gamemodeinf[i].isComplete));

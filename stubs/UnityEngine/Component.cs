@@ -48,6 +48,7 @@ namespace UnityEngine
 		internal bool started;
 
 		public void Invoke(string methodName, float time) => Host.Schedule(this, methodName, time);
+		public void CancelInvoke() => Host.Unschedule(this);
 		public static void print(object message) => Host.Out.WriteLine(message);
 	}
 

@@ -190,6 +190,8 @@ namespace UnityEngine
 			timers.Add(new Timer { target = target, method = method, due = clock + delay, order = ++timerCount });
 		}
 
+		internal static void Unschedule(MonoBehaviour target) => timers.RemoveAll(t => t.target == target);
+
 		static void RunTimers()
 		{
 			var due = timers.FindAll(t => t.due <= clock + 1e-6);
