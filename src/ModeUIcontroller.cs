@@ -73,7 +73,7 @@ public class ModeUIcontroller : MonoBehaviour
     public UIEventListener mainSaleBtn;
     public UIEventListener onsalearea;
     [HideInInspector]
-    int allsaletime = (int)(172800);
+    int allsaletime = 172800;
     [HideInInspector]
     int OnSaleCarNum = 3;
     public UIEventListener salecloseBtn;
@@ -159,7 +159,7 @@ public class ModeUIcontroller : MonoBehaviour
     /// <summary>
     /// One queued task refreshes every 300 seconds.
     /// </summary>
-    int taskrefreshtime = (int)300;
+    int taskrefreshtime = 300;
 
     public bool isUpgrade = false;//是否在升级属性
 
@@ -1115,11 +1115,11 @@ public class ModeUIcontroller : MonoBehaviour
         // safe because GetLevelExp never returns a level below 1.
         if ((int)currentlevelexp.x < 25)
         {
-            ExprienceProgressbar.fillAmount = (float)(currentlevelexp.y / (float)LevelExp[(int)currentlevelexp.x - 1]);
+            ExprienceProgressbar.fillAmount = currentlevelexp.y / LevelExp[(int)currentlevelexp.x - 1];
         }
         else
         {
-            ExprienceProgressbar.fillAmount = (float)1.0f;
+            ExprienceProgressbar.fillAmount = 1.0f;
         }
     }
     #region
@@ -1346,8 +1346,8 @@ public class ModeUIcontroller : MonoBehaviour
             // Each 300-second interval that passed while away refreshes one queued task. For
             // example, 700 seconds gives 2 refreshes, and the head waits 300 - 100 = 200 more
             // seconds.
-            int refreshtime = timedelt / (taskrefreshtime);
-            int restime = timedelt % (taskrefreshtime);
+            int refreshtime = timedelt / taskrefreshtime;
+            int restime = timedelt % taskrefreshtime;
             // If enough time passed for the whole queue, every waiting task is refreshed and no
             // countdown remains.
             if (refreshtime >= daojishiList.Count)
@@ -1573,7 +1573,7 @@ public class ModeUIcontroller : MonoBehaviour
         currenttask = 0;
         curtasklistindex = index;
         currentGM = gm;
-        currentlevel = (int)(index % 5);
+        currentlevel = index % 5;
         // This path always reads the time of the first task.
         GameTime = PlayerPrefs.GetInt("tasktime0", 0);
         OnClickContinueBtn(null);
@@ -2253,7 +2253,7 @@ public class ModeUIcontroller : MonoBehaviour
         // Clearing isComplete, isLock and taskTime takes the slot out of both the refresh queue
         // and the locked group on the next sort.
         gamemodeinf[i].time = 0;
-        gamemodeinf[i].level = (int)(numrandom % 5);
+        gamemodeinf[i].level = numrandom % 5;
         gamemodeinf[i].isComplete = 0;
         gamemodeinf[i].isLock = 0;
         taskTime[i] = 0;
@@ -2481,13 +2481,13 @@ public class ModeUIcontroller : MonoBehaviour
                 Platform.flurryEvent_free_taxi();
                 break;
             case GAMEMODE.UBER:
-                Platform.flurryEvent_quest((int)2, currentlevel+1, currentCar+1);//每次开始，计算车辆ID
+                Platform.flurryEvent_quest(2, currentlevel+1, currentCar+1);//每次开始，计算车辆ID
                 break;
             case GAMEMODE.EXPRESS:
-                Platform.flurryEvent_quest((int)1, currentlevel + 1, currentCar + 1);
+                Platform.flurryEvent_quest(1, currentlevel + 1, currentCar + 1);
                 break;
             case GAMEMODE.TAKEOUT:
-                Platform.flurryEvent_quest((int)0, currentlevel + 1, currentCar + 1);
+                Platform.flurryEvent_quest(0, currentlevel + 1, currentCar + 1);
                 break;
             case GAMEMODE.FREE:
                 Platform.flurryEvent_free_free();
@@ -2830,7 +2830,7 @@ public class ModeUIcontroller : MonoBehaviour
                 this.curmainuistate = this.premainuistate;
                 this.premainuistate = MAINUISTATE.POPCHOICE;
                 Money = Money - carprice[currentCar].coin;
-                carinfo[currentCar].isLock = (int)(0);
+                carinfo[currentCar].isLock = 0;
                 SaveData();
                 saveCarinfo();
                 CarinfoChange();
@@ -2851,7 +2851,7 @@ public class ModeUIcontroller : MonoBehaviour
                 this.curmainuistate = this.premainuistate;
                 this.premainuistate = MAINUISTATE.POPCHOICE;
                 Diamond = Diamond - saleprice;
-                carinfo[currentCar].isLock = (int)(0);
+                carinfo[currentCar].isLock = 0;
                 this.isshowsale = 0;
                 PlayerPrefs.SetInt("isshowsale", 0);
                 saledisappear();
@@ -2877,7 +2877,7 @@ public class ModeUIcontroller : MonoBehaviour
                 this.curmainuistate = this.premainuistate;
                 this.premainuistate = MAINUISTATE.POPCHOICE;
                 Diamond = Diamond - carprice[currentCar].gem;
-                carinfo[currentCar].isLock = (int)(0);
+                carinfo[currentCar].isLock = 0;
                 SaveData();
                 saveCarinfo();
                 CarinfoChange();
@@ -3080,7 +3080,7 @@ public class ModeUIcontroller : MonoBehaviour
 
         duihaoFlag[currentcolor].enabled = true;
         priceFlag[currentcolor].gameObject.SetActive(false);
-        colorinfo[currentCar].colorLock[currentcolor] = (int)0;
+        colorinfo[currentCar].colorLock[currentcolor] = 0;
         if (buycolortype == 1)
         {
             this.moneysub(buycolornum);

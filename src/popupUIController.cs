@@ -171,8 +171,8 @@ public class popupUIController : MonoBehaviour
             }
             // The button shows the missing energy, which is also the diamond price in
             // OnClickbuyenergyBtn; 14 of 20 shows 6.
-            energyBtnText.text = ((max_energy) - ModeUIcontroller.instance.AllEnergy) + "  fill the energy";
-            energyslider.fillAmount = (float)ModeUIcontroller.instance.AllEnergy / (float)max_energy;
+            energyBtnText.text = (max_energy - ModeUIcontroller.instance.AllEnergy) + "  fill the energy";
+            energyslider.fillAmount = (float)ModeUIcontroller.instance.AllEnergy / max_energy;
             energyprogresslabel.text = "" + ModeUIcontroller.instance.AllEnergy + "/" + max_energy;
         }
     }
@@ -738,7 +738,7 @@ public class popupUIController : MonoBehaviour
         else if (comtask < taskamount)
         {
             //task slider
-            dailytaskSlider[tasknum].value = ((float)comtask / (float)taskamount);
+            dailytaskSlider[tasknum].value = (float)comtask / taskamount;
             progressLabel[tasknum].text = string.Format("{0}/{1}", comtask, taskamount);
             claimsprit[tasknum].gameObject.SetActive(true);
             claimsprit[tasknum].spriteName = "10012";
@@ -928,10 +928,8 @@ public class popupUIController : MonoBehaviour
         //********************************************
         for (int i = 0; i < 6; i++)
         {
-            UIEventListener tempmoneyitem = (UIEventListener)moneyItems[i];
-            tempmoneyitem.onClick += buymoneyitem;
-            UIEventListener tempdiamonditem = (UIEventListener)diamondItems[i];
-            tempdiamonditem.onClick += buydiamonditem;
+            moneyItems[i].onClick += buymoneyitem;
+            diamondItems[i].onClick += buydiamonditem;
         }
 
         DailyBonusBtn.onClick += OnClickdaybonusBtn;
