@@ -1211,7 +1211,7 @@ public class ModeUIcontroller : MonoBehaviour
             }
             else
             {
-                energyRecoverTime = 300;
+                energyRecoverTime = energyonetime;
             }
 
             if (energyRecoverTime >= energyonetime)
@@ -1340,7 +1340,7 @@ public class ModeUIcontroller : MonoBehaviour
             }
             else
             {
-                timedelt = 300;
+                timedelt = taskrefreshtime;
             }
 
             // Each 300-second interval that passed while away refreshes one queued task. For
@@ -2209,7 +2209,7 @@ public class ModeUIcontroller : MonoBehaviour
         if (energyRecoverTime <= 0)
         {
             AllEnergy++;
-            energyRecoverTime = 300;
+            energyRecoverTime = energyonetime;
 
             if (AllEnergy > energy_max)
             {
@@ -2731,8 +2731,7 @@ public class ModeUIcontroller : MonoBehaviour
             ui_speed_btn.enabled = false;
             ui_acc_btn.enabled = false;
             ui_steer_btn.enabled = false;
-            // The literal 3 is the same car as OnSaleCarNum.
-            if (currentCar == 3 && isshowsale == 1)
+            if (currentCar == OnSaleCarNum && isshowsale == 1)
             {
                 NGUITools.SetActive(MoneyBuyBtn.gameObject, false);
                 NGUITools.SetActive(SaleBuyBtn.gameObject, true);
