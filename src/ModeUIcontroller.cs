@@ -1553,21 +1553,17 @@ public class ModeUIcontroller : MonoBehaviour
     public void StartQuestGame(int index)
     {
         GAMEMODE gm = GAMEMODE.TAKEOUT;
-        string tempname = "";
         // The same encoding as randomOneGame: index / 5 is the mode and index % 5 is the level.
         switch (index / 5)
         {
             case 0:
                 gm = GAMEMODE.TAKEOUT;
-                tempname = "Meal Delivery";
                 break;
             case 1:
                 gm = GAMEMODE.EXPRESS;
-                tempname = "Express";
                 break;
             case 2:
                 gm = GAMEMODE.UBER;
-                tempname = "Passenger";
                 break;
         }
         currenttask = 0;
@@ -1675,7 +1671,6 @@ public class ModeUIcontroller : MonoBehaviour
     public void ShowDailyTask()
     {
         bool isshowone = false;
-        int UnlockNumber = 0;
         for (int i = 0; i < 8; i++)
         {
             if (gamemodeinf[i].isLock == 1)
@@ -1766,7 +1761,6 @@ public class ModeUIcontroller : MonoBehaviour
                     energyflag[i].SetDimensions(21, 32);
                     DayTaskenergylabel[i].text = "" + gamemodeinf[i].needenergy;
                     closeflag[i].enabled = true;
-                    UnlockNumber = UnlockNumber + 1;
                 }
             }
         }
