@@ -2441,16 +2441,16 @@ public class ModeUIcontroller : MonoBehaviour
     }
 
     /// <summary>
-    /// ener and mmmtime are the energy cost and game time in seconds. For example, taxi costs 3
+    /// ener and gametime are the energy cost and game time in seconds. For example, taxi costs 3
     /// energy and runs 300 seconds.
     /// </summary>
-    public void OnClicksomemodeBtn(GAMEMODE tempgm, int ener, int mmmtime)
+    public void OnClicksomemodeBtn(GAMEMODE tempgm, int ener, int gametime)
     {
         RiseSdk.Instance.ShowAd("custom");
         currenttask = -1;
         currentneedenergy = ener;
         currentGM = tempgm;
-        GameTime = mmmtime;
+        GameTime = gametime;
         MonoInstance<AudioController>.instance.stop(AudioType.UI_MENU);
         AllEnergy -= currentneedenergy;
         SaveData();
@@ -2903,9 +2903,9 @@ public class ModeUIcontroller : MonoBehaviour
     /// <summary>
     /// Updates only the label and memory. Nothing is saved here.
     /// </summary>
-    public void showdiamonddata(int addnum1)
+    public void showdiamonddata(int addnum)
     {
-        this.Diamond += addnum1;
+        this.Diamond += addnum;
         this.DiamondLabel.text = System.String.Format("{0:N0}", this.Diamond);
     }
     public void showmoneydata(int addnum)
