@@ -443,7 +443,7 @@ public class ModeUIcontroller : MonoBehaviour
                 // the sort may have moved it off-screen.
                 if (UIisTask())
                 {
-                    taskUI.transform.localPosition = appearPos;
+                    taskUI.localPosition = appearPos;
                 }
             }
         }
@@ -641,7 +641,7 @@ public class ModeUIcontroller : MonoBehaviour
         playerCarInit(false);
         if (ShowCarObj != null)
         {
-            ShowCarObj.gameObject.SetActiveRecursively(false);
+            ShowCarObj.SetActiveRecursively(false);
         }
     }
 
@@ -677,7 +677,7 @@ public class ModeUIcontroller : MonoBehaviour
         premainuistate = MAINUISTATE.MAINUI;
         ExitUI.localPosition = appearPos;
         NGUITools.SetActive(ExitUI.gameObject, true);
-        if ((Platform.isFullScreenSmallReady()) && (!Platform.getAdFree()))
+        if (Platform.isFullScreenSmallReady() && !Platform.getAdFree())
         {
             Platform.showFullScreenSmallExit();
             exitupline.transform.localPosition = new Vector3(0, 167, 0);
@@ -2714,7 +2714,7 @@ public class ModeUIcontroller : MonoBehaviour
             ColorBtn.gameObject.SetActive(false);
             if (currentCar >= 0)
             {
-                NGUITools.SetActive(ColorBtn.transform.gameObject, true);
+                NGUITools.SetActive(ColorBtn.gameObject, true);
             }
             NGUITools.SetActive(uilockflag, false);
             
@@ -2730,7 +2730,7 @@ public class ModeUIcontroller : MonoBehaviour
                 NGUITools.SetActive(MoneyBuyBtn.gameObject, false);
                 NGUITools.SetActive(SaleBuyBtn.gameObject, true);
              NGUITools.SetActive(DiamondBuyBtn.gameObject, false);
-                NGUITools.SetActive(ColorBtn.transform.gameObject, false);
+                NGUITools.SetActive(ColorBtn.gameObject, false);
                 NGUITools.SetActive(uilockflag, false);
             }
             else
@@ -2771,7 +2771,7 @@ public class ModeUIcontroller : MonoBehaviour
                         }
                         break;
                 }
-                NGUITools.SetActive(ColorBtn.transform.gameObject, false);
+                NGUITools.SetActive(ColorBtn.gameObject, false);
                 NGUITools.SetActive(SaleBuyBtn.gameObject, false);
             }
         }
@@ -2893,11 +2893,11 @@ public class ModeUIcontroller : MonoBehaviour
         // steering 8..20. For example, maxspeed 80 fills (80 - 40) / 80 = 0.5. Lerp eases the bar
         // toward that value every frame.
         uimaxspeed.fillAmount = Mathf.Lerp(uimaxspeed.fillAmount,(float)(carinfo[currentCar].maxspeed - 40)/ 80, Time.deltaTime*2);
-        uiacc.fillAmount = Mathf.Lerp(uiacc.fillAmount,(float)(carinfo[currentCar].acc - 100)/ 250, Time.deltaTime * 2); ;
-        uisteer.fillAmount = Mathf.Lerp(uisteer.fillAmount, (float)(carinfo[currentCar].steerangle - 8) / 12, Time.deltaTime * 2); ;
-        uimaxspeedlimit.fillAmount = Mathf.Lerp(uimaxspeedlimit.fillAmount, (float)(cardata[currentCar].attaingeldata[0].selfmax - 40) / 80, Time.deltaTime * 2); ;
-        uiacclimit.fillAmount = Mathf.Lerp(uiacclimit.fillAmount, (float)(cardata[currentCar].attaingeldata[1].selfmax - 100) / 250, Time.deltaTime * 2); ;
-        uisteerlimit.fillAmount = Mathf.Lerp(uisteerlimit.fillAmount, (float)(cardata[currentCar].attaingeldata[2].selfmax - 8) / 12, Time.deltaTime * 2); ;
+        uiacc.fillAmount = Mathf.Lerp(uiacc.fillAmount,(float)(carinfo[currentCar].acc - 100)/ 250, Time.deltaTime * 2);
+        uisteer.fillAmount = Mathf.Lerp(uisteer.fillAmount, (float)(carinfo[currentCar].steerangle - 8) / 12, Time.deltaTime * 2);
+        uimaxspeedlimit.fillAmount = Mathf.Lerp(uimaxspeedlimit.fillAmount, (float)(cardata[currentCar].attaingeldata[0].selfmax - 40) / 80, Time.deltaTime * 2);
+        uiacclimit.fillAmount = Mathf.Lerp(uiacclimit.fillAmount, (float)(cardata[currentCar].attaingeldata[1].selfmax - 100) / 250, Time.deltaTime * 2);
+        uisteerlimit.fillAmount = Mathf.Lerp(uisteerlimit.fillAmount, (float)(cardata[currentCar].attaingeldata[2].selfmax - 8) / 12, Time.deltaTime * 2);
     }
 
     /// <summary>
@@ -3235,10 +3235,10 @@ public class ModeUIcontroller : MonoBehaviour
     public void upGradeShow()
     {
         fore_speed.fillAmount = Mathf.Lerp(fore_speed.fillAmount, (float)(carinfo[currentCar].maxspeed - 40) / 80,Time.deltaTime*3);
-        fore_acc.fillAmount = Mathf.Lerp(fore_acc.fillAmount, (float)(carinfo[currentCar].acc - 100) / 250, Time.deltaTime * 3); ;
-        fore_steer.fillAmount = Mathf.Lerp(fore_steer.fillAmount, (float)(carinfo[currentCar].steerangle - 8) / 12, Time.deltaTime * 3); ;
-        limit_speed.fillAmount = Mathf.Lerp(limit_speed.fillAmount, (float)(cardata[currentCar].attaingeldata[0].selfmax - 40) / 80, Time.deltaTime * 3); ;
-        limit_acc.fillAmount = Mathf.Lerp(limit_acc.fillAmount, (float)(cardata[currentCar].attaingeldata[1].selfmax - 100) / 250, Time.deltaTime * 3); ;
-        limit_steer.fillAmount = Mathf.Lerp(limit_steer.fillAmount, (float)(cardata[currentCar].attaingeldata[2].selfmax - 8) / 12, Time.deltaTime * 3); ;
+        fore_acc.fillAmount = Mathf.Lerp(fore_acc.fillAmount, (float)(carinfo[currentCar].acc - 100) / 250, Time.deltaTime * 3);
+        fore_steer.fillAmount = Mathf.Lerp(fore_steer.fillAmount, (float)(carinfo[currentCar].steerangle - 8) / 12, Time.deltaTime * 3);
+        limit_speed.fillAmount = Mathf.Lerp(limit_speed.fillAmount, (float)(cardata[currentCar].attaingeldata[0].selfmax - 40) / 80, Time.deltaTime * 3);
+        limit_acc.fillAmount = Mathf.Lerp(limit_acc.fillAmount, (float)(cardata[currentCar].attaingeldata[1].selfmax - 100) / 250, Time.deltaTime * 3);
+        limit_steer.fillAmount = Mathf.Lerp(limit_steer.fillAmount, (float)(cardata[currentCar].attaingeldata[2].selfmax - 8) / 12, Time.deltaTime * 3);
     }
 }

@@ -160,7 +160,7 @@ public class popupUIController : MonoBehaviour
             // energyRecoverTime is in seconds, shown as m:ss with the seconds padded; 125 gives
             // "2:05", 70 gives "1:10".
             temptime = ModeUIcontroller.instance.energyRecoverTime;
-            energyContentText.text = "next energy!\n" + temptime / 60 + ":"; ;
+            energyContentText.text = "next energy!\n" + temptime / 60 + ":";
             if (temptime % 60 >= 10)
             {
                 energyContentText.text += temptime % 60;
@@ -831,7 +831,7 @@ public class popupUIController : MonoBehaviour
         readdailytask();
         int new_day = Platform.getintervaldays();
         //try new day
-        if ((new_day - intervaldaysnum) >= 1)
+        if (new_day - intervaldaysnum >= 1)
         {
             createdailytask();
             PlayerPrefsController.instance.dailydataclear();
