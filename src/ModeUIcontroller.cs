@@ -2084,7 +2084,6 @@ public class ModeUIcontroller : MonoBehaviour
         int num = 0;
 
         List<int> temparray = new List<int>();
-        temparray.Clear();
         int temp = 0;
         // taskindexnum maps each task to the rank of the slot it sits in. Walking ranks 0..7 and
         // finding the task at each rank keeps the previous relative order within each group.

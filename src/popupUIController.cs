@@ -855,11 +855,10 @@ public class popupUIController : MonoBehaviour
             isclaimreward[i] = 0;
         }
 
-        int tempdailytaskmode = 0;
         // Modes wrap mod 8. Modes with an unlock level above the player's are skipped; the loop
         // always stops because modes 0 to 4 need level 0. With last mode 4 and level 1, modes 5, 6
         // and 7 are skipped and the task becomes mode 0.
-        tempdailytaskmode = (everydaytask[0].dtm + 1) % 8;
+        int tempdailytaskmode = (everydaytask[0].dtm + 1) % 8;
         while (unlocklevel[tempdailytaskmode] > levelnum)
         {
             tempdailytaskmode = (tempdailytaskmode + 1) % 8;
