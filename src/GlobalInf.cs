@@ -38,8 +38,7 @@ public class GlobalInf : MonoBehaviour
 				currentQuality = Quality.Medium;
 			}
 		} else {
-			// "< 256 + 1" puts totals of up to 256 inclusive in Worst.
-			if (graphicMemory + memory < 256 + 1) {
+			if (graphicMemory + memory <= 256) {
 				currentQuality = Quality.Worst;
 			} else if (graphicMemory + memory <= 512) {
 				currentQuality = Quality.Low;
@@ -50,7 +49,7 @@ public class GlobalInf : MonoBehaviour
 			}
 		}
 
-		if ((int)currentQuality > 100) {
+		if (currentQuality > Quality.Low) {
 			Shader.globalMaximumLOD = 301;
 		} else {
 			if (QualitySettings.antiAliasing != 0) {

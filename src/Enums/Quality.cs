@@ -1,5 +1,5 @@
 /// <summary>
-/// Device tiers; Medium and above are valued over 100, which GlobalInf reads as the high LOD.
+/// Device tiers, lowest first; GlobalInf gives the tiers above Low the high LOD.
 /// </summary>
 public enum Quality
 {
