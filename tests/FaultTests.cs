@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 5's three mends in ModeUIcontroller; each test fails with the old line.</summary>
+/// <summary>ModeUIcontroller's energy timing, eighth-slot unlock and game-start energy cost.</summary>
 public class FaultTests : Harness
 {
 	[Fact]
